@@ -1,0 +1,8 @@
+public enum BigWinType
+{
+    Not,
+    FiveOfAKind,
+    BigWin,
+    MegaWin,
+    EpicWin
+}

@@ -1,0 +1,8 @@
+public class BonusFragmentResetAnimation : SlotAnimation
+{
+
+    public BonusFragmentResetAnimation(float duration)
+    {
+        Duration = duration;
+    }
+}

@@ -1,0 +1,3 @@
+namespace Engine;
+
+public record AmplitudeConfig(string ApiKey, string SecretKey);

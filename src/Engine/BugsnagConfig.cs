@@ -1,0 +1,5 @@
+using Bugsnag;
+
+namespace Engine;
+
+public record BugsnagConfig(string ApiKey, LogSeverity NotifyLevel);

@@ -1,0 +1,3 @@
+namespace Engine;
+
+public record ChartboostConfig(string AppId, string AppSignature);

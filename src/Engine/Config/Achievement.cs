@@ -1,0 +1,6 @@
+namespace Engine.Config;
+
+public class Achievement
+{
+    public string Id;
+}

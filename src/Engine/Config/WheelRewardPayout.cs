@@ -1,0 +1,6 @@
+namespace Engine.Config;
+
+public class WheelRewardPayout
+{
+    public int LevelUpSpinReward;
+}

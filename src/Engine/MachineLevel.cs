@@ -1,0 +1,6 @@
+namespace Engine;
+
+public class MachineLevel
+{
+    public int Level;
+}

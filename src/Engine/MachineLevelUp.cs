@@ -1,0 +1,7 @@
+namespace Engine;
+
+public class MachineLevelUp
+{
+    public MachineLevel Level;
+    public double GrantedCredits;
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace Engine;
+
+public class PurchaseManager
+{
+    public List<PurchasePackage> Packages;
+
+    public PurchaseManager(List<PurchasePackage> packages)
+    {
+        Packages = packages;
+    }
+}

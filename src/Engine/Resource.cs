@@ -1,0 +1,7 @@
+namespace Engine;
+
+public class Resource
+{
+    public string Name;
+    public double Count;
+}

@@ -1,0 +1,7 @@
+namespace Engine;
+
+public class SymbolWithPosition
+{
+    public Symbol Symbol;
+    public int x, y;
+}

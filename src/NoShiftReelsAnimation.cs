@@ -1,0 +1,7 @@
+public class NoShiftReelsAnimation : SlotAnimation
+{
+    public NoShiftReelsAnimation()
+    {
+        Duration = 0.5f;
+    }
+}

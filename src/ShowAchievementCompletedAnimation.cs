@@ -1,0 +1,10 @@
+public class ShowAchievementCompletedAnimation : SlotAnimation
+{
+    public Engine.Config.Achievement Achievement;
+
+    public ShowAchievementCompletedAnimation()
+    {
+        Duration = -1f;
+        Mandatory = true;
+    }
+}

@@ -1,0 +1,10 @@
+public class ShowAchievementTierCompletedAnimation : SlotAnimation
+{
+    public Engine.Config.AchievementGroupReward AchievementReward;
+
+    public ShowAchievementTierCompletedAnimation()
+    {
+        Duration = -1f;
+        Mandatory = true;
+    }
+}

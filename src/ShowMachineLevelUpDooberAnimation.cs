@@ -1,0 +1,11 @@
+using Engine;
+
+public class ShowMachineLevelUpDooberAnimation : SlotAnimation
+{
+    public MachineLevelUp LevelUp;
+
+    public ShowMachineLevelUpDooberAnimation()
+    {
+        Duration = 1f;
+    }
+}

@@ -1,0 +1,7 @@
+public class ShowPostWinAd : SlotAnimation
+{
+    public ShowPostWinAd()
+    {
+        Duration = 0f;
+    }
+}

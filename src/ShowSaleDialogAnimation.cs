@@ -1,0 +1,8 @@
+public class ShowSaleDialogAnimation : SlotAnimation
+{
+    public ShowSaleDialogAnimation()
+    {
+        Duration = -1f;
+        Mandatory = true;
+    }
+}

@@ -1,0 +1,8 @@
+public class SpacerAnimation : SlotAnimation
+{
+
+    public SpacerAnimation(float duration)
+    {
+        Duration = duration;
+    }
+}
