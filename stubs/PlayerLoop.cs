@@ -68,11 +68,11 @@ namespace UnityEngine
             coroutines.RemoveAll(co => co.Owner == c);
         }
 
-        internal static void Invoke(Component c, string method)
+        /// <summary>Calls the component's method of that name, if it has one, and returns what it returns.</summary>
+        internal static object Invoke(Component c, string method)
         {
             MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m != null)
-                m.Invoke(c, null);
+            return m != null ? m.Invoke(c, null) : null;
         }
 
         /// <summary>Runs the routine up to its first yield, as Unity does.</summary>

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -88,8 +87,7 @@ namespace UnityEngine
 
         public void StartCoroutine(string methodName)
         {
-            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            PlayerLoop.Start(this, methodName, (System.Collections.IEnumerator)method.Invoke(this, null));
+            PlayerLoop.Start(this, methodName, (System.Collections.IEnumerator)PlayerLoop.Invoke(this, methodName));
         }
 
         public void StopCoroutine(string methodName)

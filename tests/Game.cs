@@ -31,10 +31,14 @@ public abstract class Game
         return Scene;
     }
 
-    protected Payout Pays(string symbol, int count, double amount, string rewardType = "Credits")
+    protected Symbol S(string name)
     {
-        Symbol s = Machine.PayTable.Select(p => p.Symbol).First(x => x.Name == symbol);
-        return new Payout { Symbol = s, Count = count, Amount = amount, RewardType = rewardType };
+        return Machine.ReelStrips.SelectMany(reel => reel).First(s => s.Name == name);
+    }
+
+    protected Payout Pays(string symbol, int count, double amount)
+    {
+        return new Payout { Symbol = S(symbol), Count = count, Amount = amount };
     }
 
     protected WinningLine Line(Payout payout, params Symbol[] symbols)

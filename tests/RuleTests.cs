@@ -10,11 +10,6 @@ using Xunit;
 /// </summary>
 public class RuleTests : Game
 {
-    private Symbol S(string name)
-    {
-        return Machine.ReelStrips.SelectMany(reel => reel).First(s => s.Name == name);
-    }
-
     private void Enter(SlotsGameState state)
     {
         Scene.GameLogic.StateMachine.TransitionTo(state);
