@@ -109,7 +109,8 @@ public class PlayPostSpinAnimationGameState : SlotsGameState
          return;
       }
       // The current animation is dropped, and the rest are played only if they are Mandatory.
-      Animations.RemoveAt(0);
+      if (Animations.Count > 0)
+         Animations.RemoveAt(0);
 
       foreach (SlotAnimation anim in Animations)
       {
@@ -183,7 +184,7 @@ public class PlayPostSpinAnimationGameState : SlotsGameState
          return;
       }
       bool usedCollect = false;
-      SlotAnimation current = Animations[0];
+      SlotAnimation current = Animations.Count > 0 ? Animations[0] : null;
       if (current is WinningLineAnimation || current is AllWinningLinesAnimations)
       {
          // Skipping during a win animation counts as a collect and passes to the finalize state as
@@ -191,7 +192,8 @@ public class PlayPostSpinAnimationGameState : SlotsGameState
          usedCollect = true;
       }
 
-      Animations.RemoveAt(0);
+      if (Animations.Count > 0)
+         Animations.RemoveAt(0);
 
       foreach (SlotAnimation anim in Animations)
       {

@@ -163,6 +163,14 @@ public class RuleTests : Game
         Assert.True(Scene.UI.DialogOpen);
         PlayerLoop.Run(1.1f);
         Assert.IsType<IdleGameState>(State);
+
+        foreach (tk2dUIItem button in new[] { Scene.UI.SpinButton, Scene.View.ReelsButton })
+        {
+            Enter(new PlayPostSpinAnimationGameState(new List<SlotAnimation> { new ShowSaleDialogAnimation() }));
+            Scene.View.FlushMandatoryAnimations();
+            button.Click();
+            Assert.IsType<IdleGameState>(State);
+        }
     }
 
     [Fact]
