@@ -29,7 +29,7 @@ public class PlayPostSpinAnimationGameState : SlotsGameState
 
       // subscribe to universal slots events
 
-	   View.OnSpin += UIBridge_OnSpin;
+	   View.OnSpin += View_OnSpin;
 	   // Every handler added here must be removed in ExitState; otherwise stale states would react
 	   // to spins and clears.
 	   View.OnClearAnimations += View_OnClearAnimations;
@@ -85,7 +85,7 @@ public class PlayPostSpinAnimationGameState : SlotsGameState
    {
 		View.OnClearAnimations -= View_OnClearAnimations;
       View.OnFlushMandatoryAnimations -= View_FlushMandatoryAnimations;
-      View.OnSpin -= UIBridge_OnSpin;
+      View.OnSpin -= View_OnSpin;
       GameLogic.OnDoubleOrNothing -= TriggerDoubleOrNothing;
 
       GameLogic.SecondaryUIEnabled = false;
@@ -176,7 +176,7 @@ public class PlayPostSpinAnimationGameState : SlotsGameState
    }
 
 
-   void UIBridge_OnSpin(object sender, EventArgs e)
+   void View_OnSpin(object sender, EventArgs e)
    {
       // dont skip if the winning lines haven't finished yet
       if(Animations.Find(a => a.UILockTime > 0) != null)
