@@ -286,7 +286,7 @@ public class AwardWinningsGameState : SlotsGameState
                   { "achievementName", achievement.Id },
                   { "spinsTotal", User.Stats.HighRollerTotalSpins },
                   { "spinsSinceAvailable", User.Stats.HighRollerTierSpins },
-                  { "hoursTotalSinceAvailable", (double)timeSinceAvailable.TotalHours }
+                  { "hoursTotalSinceAvailable", timeSinceAvailable.TotalHours }
                };
 
                StatsManager.Instance.LogEvent("HighRollerAchievementComplete", achievementComletedParameters);

@@ -97,7 +97,7 @@ public class BigWin : MonoBehaviour
         List<tk2dSprite> sprites = new List<tk2dSprite> { Big, Epic, Mega, FiveOfAKind };
         foreach (var sprite in sprites)
         {
-            sprite.color = new Color(1f, 1f, 1f, 1f);
+            sprite.color = Color.white;
             sprite.gameObject.SetActive(false);
         }
 
@@ -195,7 +195,7 @@ public class BigWin : MonoBehaviour
         List<tk2dSprite> sprites = new List<tk2dSprite> { Big, Epic, Mega, FiveOfAKind };
         foreach (var sprite in sprites)
         {
-            sprite.color = new Color(1f, 1f, 1f, 1f);
+            sprite.color = Color.white;
             sprite.gameObject.SetActive(false);
         }
     }
