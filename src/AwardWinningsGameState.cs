@@ -258,8 +258,7 @@ public class AwardWinningsGameState : SlotsGameState
             else
             {
                QueuedMachineLevelUp = null;
-               ShowMachineLevelUpDialogAnimation anim = new ShowMachineLevelUpDialogAnimation { MachineName = SlotMachine.Config.Name, LevelUp = machineLevelUp, Rarity = SlotMachine.Config.MachineRarity };
-               animations.Add(anim);
+               animations.Add(new ShowMachineLevelUpDialogAnimation { MachineName = SlotMachine.Config.Name, LevelUp = machineLevelUp, Rarity = SlotMachine.Config.MachineRarity });
             }
          }
          else

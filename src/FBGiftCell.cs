@@ -46,8 +46,7 @@ public class FBGiftCell : MonoBehaviour
         // No picture is loaded without a friend, so the image keeps whatever it showed before.
         if (friend != null)
         {
-            string url = friend.ImageUrl;
-            StartCoroutine(LoadProfilePic(url, (texture) =>
+            StartCoroutine(LoadProfilePic(friend.ImageUrl, (texture) =>
             {
                 if (texture == null)
                 {
