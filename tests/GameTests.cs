@@ -7,9 +7,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job, through GameLogic as the example wires it.
+/// One test for each part of the game, through GameLogic as the example wires it.
 /// </summary>
-public class JobTests : Game
+public class GameTests : Game
 {
     private static string Picture(byte[] bytes)
     {
